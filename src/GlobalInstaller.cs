@@ -16,6 +16,7 @@ using SimuZen.Services.RemoteFile;
 using SimuZen.Services.Replay;
 using SimuZen.Services.TrainingManager;
 using SimuZen.SimulatorModes;
+using SimuZen.Utils;
 using SimuZen.ZMS;
 using UnityEngine;
 using UnityEngine.XR;

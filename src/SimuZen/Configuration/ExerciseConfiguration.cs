@@ -1,0 +1,4 @@
+namespace SimuZen.Configuration {
+  public interface IExerciseConfiguration {}
+  public class ExerciseConfiguration : IExerciseConfiguration {}
+}

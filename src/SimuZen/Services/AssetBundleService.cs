@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SimuZen.Services {
+  public interface IAssetBundleService {}
+  public class AssetBundleService : MonoBehaviour, IAssetBundleService {}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SimuZen.Services.Audio {
+  public interface IGlobalAudioService {}
+  public class GlobalAudioService : MonoBehaviour, IGlobalAudioService {}
+}

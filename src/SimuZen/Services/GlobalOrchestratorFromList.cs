@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+using Zenject;
+
+namespace SimuZen.Services {
+  public class GlobalOrchestratorFromList {
+    [Inject(Id = "globalInitializationOrder")] public List<Type> globalInitializationOrder;
+  }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace SimuZen.Services.Infraction {
+  public class Infractions : MonoBehaviour {}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SimuZen.Services.Locutions {
+  public interface IGlobalLocutionService {}
+  public class GlobalLocutionService : MonoBehaviour, IGlobalService, IGlobalLocutionService {}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SimuZen.Services {
+  public interface INetworkMessageService {}
+  public class NetworkMessageService : MonoBehaviour, INetworkMessageService {}
+}

@@ -1,0 +1,6 @@
+namespace SimuZen.Services.RemoteFile {
+  public class RemoteFileManager {}
+
+  public interface IRemoteFileService {}
+  public class RemoteFileService : IRemoteFileService {}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SimuZen.Services {
+  public interface ISimNetworkManager {}
+  public class SimNetworkManager : MonoBehaviour, ISimNetworkManager {}
+}

@@ -1,0 +1,4 @@
+namespace SimuZen.Services.Telemetry {
+  public interface IGlobalTelemetryService {}
+  public class GlobalTelemetryService : IGlobalService, IGlobalTelemetryService {}
+}

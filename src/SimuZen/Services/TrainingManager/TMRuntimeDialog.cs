@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace SimuZen.Services.TrainingManager {
+  public class TMRuntimeDialog : MonoBehaviour {}
+}

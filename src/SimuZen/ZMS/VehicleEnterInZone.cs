@@ -1,0 +1,3 @@
+namespace SimuZen.ZMS {
+  public class VehicleEnterInZone {}
+}
