@@ -39,9 +39,9 @@ public class GlobalInstaller : SMKMonoInstaller {
     InitializeLog();
 
     #region Cerrando simulador
-    Process[] processList = System.Diagnostics.Process.GetProcessesByName("BabelCalibration");
+    Process[] processList = Process.GetProcessesByName("BabelCalibration");
     if (processList.Length > 0) {
-      foreach(System.Diagnostics.Process cProcess in processList) {
+      foreach(Process cProcess in processList) {
         cProcess.CloseMainWindow();
       }
     }
@@ -86,7 +86,7 @@ public class GlobalInstaller : SMKMonoInstaller {
         try {
           list.Add(localByName[i].ProcessName);
         }
-        catch (Exception e) {}
+        catch (Exception) {}
 
       Configuration.validProcesses = (string[]) list.ToArray(typeof(string));
       
@@ -244,8 +244,7 @@ public class GlobalInstaller : SMKMonoInstaller {
 
   protected void ParseTypeHudElement(string file)
   {
-    Dictionary<string, Param> dictionary = ParamUtils.LoadParamFile(file, "map");
-    TypeHudPrefabMap = dictionary.Values.ToList<Param>();
+    TypeHudPrefabMap = ParamUtils.LoadParamFile(file, "map").Values.ToList();
   }
   
   private void CheckNumInstancesByProject()
@@ -259,7 +258,7 @@ public class GlobalInstaller : SMKMonoInstaller {
       Configuration.IsOtherSimulatorInstanceRunning = false;
       foreach (string str in ConfigurationExternalExecutables.EXECUTABLE_NAMES)
       {
-        if (((IEnumerable<string>) Configuration.validProcesses).Contains<string>(str))
+        if (Configuration.validProcesses.Contains(str))
         {
           Configuration.IsOtherSimulatorInstanceRunning = true;
           break;
@@ -287,7 +286,7 @@ public class GlobalInstaller : SMKMonoInstaller {
       if (Configuration.TryGetValue("Configuration_Uses_VR", out int usesVrValue)) {
         usesVr = usesVrValue != 0;
       }
-    } catch (Exception e) {
+    } catch (Exception) {
       usesVr = false;
     }
 
@@ -301,7 +300,7 @@ public class GlobalInstaller : SMKMonoInstaller {
     try {
       Configuration.TryGetValue("Configuration_VR_Device", out VRDevice);
     }
-    catch (Exception e) {
+    catch (Exception) {
       VRDevice = "OpenVR";
     }
 
@@ -319,7 +318,7 @@ public class GlobalInstaller : SMKMonoInstaller {
         resolution.height = resolutionY;
       }
     }
-    catch (Exception e) {
+    catch (Exception) {
       resolution = Screen.currentResolution;
     }
     
