@@ -79,12 +79,12 @@ public class GlobalInstaller : SMKMonoInstaller {
     catch (SMKException) {}
 
     if (!forceSingleInstance.Equals("0")) {
-      Process[] localByName = Process.GetProcesses();
+      Process[] localProcesses = Process.GetProcesses();
       ArrayList list = new ArrayList();
 
-      for (int i = 0; i < localByName.Length; i++)
+      for (int i = 0; i < localProcesses.Length; i++)
         try {
-          list.Add(localByName[i].ProcessName);
+          list.Add(localProcesses[i].ProcessName);
         }
         catch (Exception) {}
 
@@ -256,9 +256,9 @@ public class GlobalInstaller : SMKMonoInstaller {
     else
     {
       Configuration.IsOtherSimulatorInstanceRunning = false;
-      foreach (string str in ConfigurationExternalExecutables.EXECUTABLE_NAMES)
+      foreach (string executableName in ConfigurationExternalExecutables.EXECUTABLE_NAMES)
       {
-        if (Configuration.validProcesses.Contains(str))
+        if (Configuration.validProcesses.Contains(executableName))
         {
           Configuration.IsOtherSimulatorInstanceRunning = true;
           break;
