@@ -46,6 +46,9 @@ public class InstallerTests {
     Assert.Equal(1200, height);
     Assert.False(configuration.TryGetValue("Configuration_VR_Device", out int _));
     Assert.Contains("Product_Missing", Assert.Throws<SMKException>(() => configuration.TryGetValue("Product_Missing", out bool _)).Message);
+    string kept = "1";
+    Assert.Throws<SMKException>(() => configuration.TryGetValue("Product_Missing", out kept));
+    Assert.Equal("1", kept);
   }
   #endregion
 

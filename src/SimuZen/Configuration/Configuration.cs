@@ -31,8 +31,9 @@ namespace SimuZen.Configuration {
     #region TryGetValue
     // Una clave ausente lanza SMKException; los que llaman la capturan y se quedan con su valor por defecto
     public bool TryGetValue(string key, out string value) {
-      if (!values.TryGetValue(key, out value))
+      if (!values.TryGetValue(key, out string text))
         throw new SMKException(10, 2, $"Configuration key {key} not found");
+      value = text;
       return true;
     }
 
